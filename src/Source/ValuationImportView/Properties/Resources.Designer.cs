@@ -1,0 +1,63 @@
+using System.Globalization;
+using System.Reflection;
+using System.Resources;
+namespace O.Menu.Manage.ValuationImport.Properties
+{
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources()
+        {
+        }
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("O.Menu.Manage.ValuationImport.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get
+            {
+                return resourceCulture;
+            }
+            set
+            {
+                resourceCulture = value;
+            }
+        }
+        /// <summary>
+        ///   查找类似 开始导入 的本地化字符串。
+        /// </summary>
+        internal static string ValuationImportView_开始导入
+        {
+            get
+            {
+                return ResourceManager.GetString("ValuationImportView_开始导入", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   查找类似 正在导入 的本地化字符串。
+        /// </summary>
+        internal static string ValuationImportView_正在导入
+        {
+            get
+            {
+                return ResourceManager.GetString("ValuationImportView_正在导入", resourceCulture);
+            }
+        }
+    }
+}
