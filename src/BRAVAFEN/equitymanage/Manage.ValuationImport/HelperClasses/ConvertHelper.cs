@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using O.Common.GlobalContext;
 using O.Common.Public;
-using O.Menu.Common;
 
 namespace O.Menu.Manage.ValuationImport
 {
