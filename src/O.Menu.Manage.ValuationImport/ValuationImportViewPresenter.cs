@@ -133,7 +133,7 @@ namespace O.Menu.Manage.ValuationImport
                 {
                     head.Add(dtdt.Columns[i].ToString());
                 }
-                Dictionary<string, int> headDic = GetExcleHeadOfGz(head);
+                Dictionary<string, int> headDic = head.ToDictionary(name => name, name => head.IndexOf(name));
                 if (dtdt != null)
                 {
                     Tuple<List<ImportEntity>,List<ImportFundEntity>> data = GetDataFromGzExcle(dtdt, headDic, singleFile);
@@ -559,14 +559,14 @@ namespace O.Menu.Manage.ValuationImport
                                 case 2:
                                     data.FaSubjectName = row;
                                     break;
-                                case 4:
+                                case 10:
                                     if (row == "")
                                     {
                                         row = "0";
                                     }
                                     data.FaAssetAdd = Convert.ToDouble(row);
                                     break;
-                                case 5:
+                                case 4:
                                     if (row != "")
                                     {
                                         cr = row.ToCharArray();
@@ -575,10 +575,10 @@ namespace O.Menu.Manage.ValuationImport
 
                                     break;
 
-                                case 6:
+                                case 5:
                                     data.ReportCode = row;
                                     break;
-                                case 7:
+                                case 8:
                                     if (row == "")
                                     {
                                         row = "0";
@@ -586,7 +586,7 @@ namespace O.Menu.Manage.ValuationImport
                                     data.FaPrice = Convert.ToDouble(row);
                                     data.FaPriceSelf = Convert.ToDouble(row);
                                     break;
-                                case 8:
+                                case 6:
                                     if (row == "")
                                     {
                                         row = "0";
@@ -602,7 +602,7 @@ namespace O.Menu.Manage.ValuationImport
                                     data.FaAsset = Convert.ToDouble(row);
                                     data.FaAssetSelf = Convert.ToDouble(row);
                                     break;
-                                case 10:
+                                case 7:
                                     if (row == "")
                                     {
                                         row = "0";

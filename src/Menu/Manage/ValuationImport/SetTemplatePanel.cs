@@ -137,7 +137,7 @@ namespace O.Menu.Manage.ValuationImport
 				return;
 			}
 
-			this.gv_company.ActiveFilter.NonColumnFilter = string.Format("[stockcode] LIKE '%{0}%'", searchStr.Replace("'", "''"));
+			this.gv_company.ActiveFilter.NonColumnFilter = string.Format("[CompanyName] LIKE '%{0}%'", searchStr.Replace("'", "''"));
 		}
 		#endregion
 

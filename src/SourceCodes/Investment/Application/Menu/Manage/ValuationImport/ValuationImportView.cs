@@ -654,7 +654,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnSearch.Name = "btnSearch";
                 this.btnSearch.Size = new Size(50, 28);
                 this.btnSearch.TabIndex = 15;
-                this.btnSearch.Text = "";
+                this.btnSearch.Text = "查询";
                 this.btnSearch.Click += new EventHandler(this.btnSearch_Click);
 
                 this.gzDate.BackColor = Color.Transparent;
@@ -746,7 +746,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnStart.Name = "btnStart";
                 this.btnStart.Size = new Size(76, 28);
                 this.btnStart.TabIndex = 2;
-                this.btnStart.Text = "";
+                this.btnStart.Text = Resources.ValuationImportView_开始导入;
                 this.btnStart.Click += new EventHandler(this.btnStart_Click);
 
                 this.pnlBottom.Controls.Add(this.pnlPages);
@@ -775,7 +775,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnGo.Name = "btnGo";
                 this.btnGo.Size = new Size(50, 28);
                 this.btnGo.TabIndex = 10;
-                this.btnGo.Text = "";
+                this.btnGo.Text = "跳转";
                 this.btnGo.Click += new EventHandler(this.btnGo_Click);
 
                 this.oLabel3.Location = new Point(403, 7);
@@ -811,7 +811,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnBottom.RadioStyle = RadioStyle.Right;
                 this.btnBottom.Size = new Size(50, 28);
                 this.btnBottom.TabIndex = 8;
-                this.btnBottom.Text = "";
+                this.btnBottom.Text = "尾页";
                 this.btnBottom.Click += new EventHandler(this.btnBottom_Click);
 
                 this.btnDown.EButtonType = EButtonTypeH28.Normal;
@@ -820,7 +820,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnDown.RadioStyle = RadioStyle.None;
                 this.btnDown.Size = new Size(50, 28);
                 this.btnDown.TabIndex = 7;
-                this.btnDown.Text = "";
+                this.btnDown.Text = "下一页";
                 this.btnDown.Click += new EventHandler(this.btnDown_Click);
 
                 this.btnTop.EButtonType = EButtonTypeH28.Normal;
@@ -828,7 +828,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnTop.Name = "btnTop";
                 this.btnTop.Size = new Size(50, 28);
                 this.btnTop.TabIndex = 5;
-                this.btnTop.Text = "";
+                this.btnTop.Text = "首页";
                 this.btnTop.Click += new EventHandler(this.btnTop_Click);
 
                 this.btnUp.EButtonType = EButtonTypeH28.Normal;
@@ -837,7 +837,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnUp.RadioStyle = RadioStyle.None;
                 this.btnUp.Size = new Size(50, 28);
                 this.btnUp.TabIndex = 6;
-                this.btnUp.Text = "";
+                this.btnUp.Text = "上一页";
                 this.btnUp.Click += new EventHandler(this.btnUp_Click);
 
                 this.numPages.DataRangeType = NumericRangeType.Integer;
@@ -861,7 +861,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.oLabel2.Name = "oLabel2";
                 this.oLabel2.Size = new Size(199, 15);
                 this.oLabel2.TabIndex = 0;
-                this.oLabel2.Text = "";
+                this.oLabel2.Text = "暂无数据";
                 this.oLabel2.TextAlign = ContentAlignment.MiddleCenter;
 
                 this.pnlData.Controls.Add(this.gcData);
