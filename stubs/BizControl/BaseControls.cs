@@ -294,12 +294,12 @@ namespace O.BizControl.BaseControl
     }
 
     /// <summary>
-    /// 左边标签、中间编辑框、右边单位的组合控件
+    /// 左边标签、中间编辑框、右边单位（有单位时才显示）的组合控件
     /// </summary>
     public class OLabelControl : UserControl
     {
         private readonly Label _label = new Label { Dock = DockStyle.Left, AutoSize = true, TextAlign = ContentAlignment.MiddleRight };
-        protected readonly Label UnitLabel = new Label { Dock = DockStyle.Right, Width = 0, TextAlign = ContentAlignment.MiddleLeft };
+        protected readonly Label UnitLabel = new Label { Dock = DockStyle.Right, Width = 0, TextAlign = ContentAlignment.MiddleLeft, Visible = false };
 
         protected OLabelControl(Control editor)
         {
@@ -579,7 +579,11 @@ namespace O.BizControl.BaseControl
         public string NumericUpDownUnit
         {
             get { return this.UnitLabel.Text; }
-            set { this.UnitLabel.Text = value; }
+            set
+            {
+                this.UnitLabel.Text = value;
+                this.UnitLabel.Visible = !string.IsNullOrEmpty(value);
+            }
         }
 
         public FontSizeType FontSizeType { get; set; }
