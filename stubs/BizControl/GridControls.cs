@@ -126,8 +126,6 @@ namespace O.BizControl.GridControls
     {
         public GridColumn Column { get; internal set; }
 
-        public int RowHandle { get; internal set; }
-
         public OSkinManager.ImageSetEnum ImageEnum { get; set; }
     }
 
@@ -181,9 +179,9 @@ namespace O.BizControl.GridControls
             return base.FormatValue(column, value);
         }
 
-        protected override Image GetCellImage(GridColumn column, int rowHandle)
+        protected override Image GetCellImage(GridColumn column)
         {
-            ImageCellCustomImageArgs e = new ImageCellCustomImageArgs { Column = column, RowHandle = rowHandle };
+            ImageCellCustomImageArgs e = new ImageCellCustomImageArgs { Column = column };
             if (this.ImageCellCustomImage != null)
             {
                 this.ImageCellCustomImage(this, e);

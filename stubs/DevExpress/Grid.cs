@@ -206,9 +206,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public int PrevFocusedRowHandle { get; internal set; }
-
-        public int FocusedRowHandle { get; internal set; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -218,8 +215,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn Column { get; internal set; }
 
         public int RowHandle { get; internal set; }
-
-        public object Value { get; internal set; }
 
         public string DisplayText { get; set; }
     }
@@ -275,8 +270,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class CustomRowCellEditEventArgs : EventArgs
     {
-        public int RowHandle { get; internal set; }
-
         public GridColumn Column { get; internal set; }
 
         public RepositoryItemComboBox RepositoryItem { get; set; }
@@ -332,14 +325,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 RowGrid grid = value.Grid;
                 grid.Filter = this.ActiveFilter.Match;
                 grid.CellValue = (column, row, handle) => this.GetCellValue((GridColumn)column.Tag, row, handle);
-                int previous = -1;
                 grid.FocusedChanged += (s, e) =>
                 {
                     if (this.FocusedRowChanged != null)
                     {
-                        this.FocusedRowChanged(this, new FocusedRowChangedEventArgs { PrevFocusedRowHandle = previous, FocusedRowHandle = grid.FocusedHandle });
+                        this.FocusedRowChanged(this, new FocusedRowChangedEventArgs());
                     }
-                    previous = grid.FocusedHandle;
                 };
                 grid.CellDoubleClick += (s, e) =>
                 {
@@ -467,7 +458,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>
         /// 图片列的图片
         /// </summary>
-        protected virtual Image GetCellImage(GridColumn column, int rowHandle)
+        protected virtual Image GetCellImage(GridColumn column)
         {
             return null;
         }
@@ -476,10 +467,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (column.IsImage)
             {
-                return this.GetCellImage(column, rowHandle);
+                return this.GetCellImage(column);
             }
             object value = column.Property.GetValue(row, null);
-            CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs { Column = column, RowHandle = rowHandle, Value = value, DisplayText = this.FormatValue(column, value) };
+            CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs { Column = column, RowHandle = rowHandle, DisplayText = this.FormatValue(column, value) };
             if (this.CustomColumnDisplayText != null)
             {
                 this.CustomColumnDisplayText(this, e);
@@ -516,7 +507,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         private void ShowComboEditor(GridColumn column, int rowHandle)
         {
-            CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs { RowHandle = rowHandle, Column = column, RepositoryItem = column.ColumnEdit };
+            CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs { Column = column, RepositoryItem = column.ColumnEdit };
             if (this.CustomRowCellEdit != null)
             {
                 this.CustomRowCellEdit(this, args);

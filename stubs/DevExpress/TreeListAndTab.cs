@@ -70,7 +70,6 @@ namespace DevExpress.XtraTreeList
 {
     public class FocusedNodeChangedEventArgs : EventArgs
     {
-        public TreeListNode Node { get; internal set; }
     }
 
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
@@ -95,7 +94,7 @@ namespace DevExpress.XtraTreeList
             {
                 if (this.FocusedNodeChanged != null)
                 {
-                    this.FocusedNodeChanged(this, new FocusedNodeChangedEventArgs { Node = this.FocusedNode });
+                    this.FocusedNodeChanged(this, new FocusedNodeChangedEventArgs());
                 }
             };
             this.Controls.Add(this.Grid);

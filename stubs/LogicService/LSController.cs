@@ -107,7 +107,7 @@ namespace O.Common.LogicService
             this.LS_财务管理_估值导入模版新增 = new LSService<LSINPUT_财务管理_估值导入模版新增, LSOUTPUT_财务管理_估值导入模版新增>(
                 input => this.Write(db => this.AddTemplate(db, input.ConfigName)));
             this.LS_财务管理_估值导入模版查询 = new LSService<LSINPUT_财务管理_估值导入模版查询, List<LSOUTPUT_财务管理_估值导入模版查询>>(
-                input => this.Read(db => Copy(db.Templates.Where(x => string.IsNullOrEmpty(input.ConfigName) || x.ConfigName.Contains(input.ConfigName)))));
+                input => this.Read(db => Copy(db.Templates)));
             this.LS_财务管理_估值导入模版更新 = new LSService<LSINPUT_财务管理_估值导入模版更新, bool>(
                 input => this.Write(db =>
                 {

@@ -73,8 +73,6 @@ namespace O.Common.LogicService
     public class pub_onode : LSRow
     {
         public int NodeId { get; set; }
-
-        public string NodeName { get; set; }
     }
 
     public class yh_ofundinfo : LSRow
