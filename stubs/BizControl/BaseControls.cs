@@ -296,16 +296,17 @@ namespace O.BizControl.BaseControl
     /// <summary>
     /// 左边标签、中间编辑框、右边单位（有单位时才显示）的组合控件
     /// </summary>
-    public class OLabelControl : UserControl
+    public class OLabelControl<TEditor> : UserControl where TEditor : Control, new()
     {
+        protected readonly TEditor Editor = new TEditor();
         private readonly Label _label = new Label { Dock = DockStyle.Left, AutoSize = true, TextAlign = ContentAlignment.MiddleRight };
         protected readonly Label UnitLabel = new Label { Dock = DockStyle.Right, Width = 0, TextAlign = ContentAlignment.MiddleLeft, Visible = false };
 
-        protected OLabelControl(Control editor)
+        protected OLabelControl()
         {
             this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-            editor.Dock = DockStyle.Fill;
-            this.Controls.Add(editor);
+            this.Editor.Dock = DockStyle.Fill;
+            this.Controls.Add(this.Editor);
             this.Controls.Add(this.UnitLabel);
             this.Controls.Add(this._label);
         }
@@ -335,57 +336,35 @@ namespace O.BizControl.BaseControl
         public string ErrorMessage { get; set; }
     }
 
-    public class OLabelTextBox : OLabelControl
+    public class OLabelTextBox : OLabelControl<TextBox>
     {
-        private readonly TextBox _box;
-
-        public OLabelTextBox()
-            : this(new TextBox())
-        {
-        }
-
-        private OLabelTextBox(TextBox box)
-            : base(box)
-        {
-            this._box = box;
-        }
-
         public string Value
         {
-            get { return this._box.Text; }
-            set { this._box.Text = value ?? ""; }
+            get { return this.Editor.Text; }
+            set { this.Editor.Text = value ?? ""; }
         }
 
         public char PasswordChar
         {
-            get { return this._box.PasswordChar; }
-            set { this._box.PasswordChar = value; }
+            get { return this.Editor.PasswordChar; }
+            set { this.Editor.PasswordChar = value; }
         }
 
         public int MaxLength
         {
-            get { return this._box.MaxLength; }
-            set { this._box.MaxLength = value; }
+            get { return this.Editor.MaxLength; }
+            set { this.Editor.MaxLength = value; }
         }
     }
 
     /// <summary>
     /// 搜索框：文字改变即 ValueChanged
     /// </summary>
-    public class OSearchBox : OLabelControl
+    public class OSearchBox : OLabelControl<TextBox>
     {
-        private readonly TextBox _box;
-
         public OSearchBox()
-            : this(new TextBox())
         {
-        }
-
-        private OSearchBox(TextBox box)
-            : base(box)
-        {
-            this._box = box;
-            box.TextChanged += (s, e) =>
+            this.Editor.TextChanged += (s, e) =>
             {
                 if (this.ValueChanged != null)
                 {
@@ -398,8 +377,8 @@ namespace O.BizControl.BaseControl
 
         public string Value
         {
-            get { return this._box.Text; }
-            set { this._box.Text = value ?? ""; }
+            get { return this.Editor.Text; }
+            set { this.Editor.Text = value ?? ""; }
         }
 
         public string EmptyTextTip { get; set; }
@@ -409,21 +388,14 @@ namespace O.BizControl.BaseControl
     /// 下拉框：Items 为文字选项，或 DataSource 的对象（KeyName 为值，VisibleColumnNames 为显示）；
     /// Value 为选中项的值，未选为 ""
     /// </summary>
-    public class OLabelComboBox : OLabelControl
+    public class OLabelComboBox : OLabelControl<ComboBox>
     {
-        private readonly ComboBox _box;
         private IEnumerable _source = new object[0];
         private bool _allItemVisible;
 
         public OLabelComboBox()
-            : this(new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList })
         {
-        }
-
-        private OLabelComboBox(ComboBox box)
-            : base(box)
-        {
-            this._box = box;
+            this.Editor.DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
         public string KeyName { get; set; }
@@ -465,48 +437,48 @@ namespace O.BizControl.BaseControl
 
         public ComboBoxStyle DropDowStyle
         {
-            get { return this._box.DropDownStyle; }
-            set { this._box.DropDownStyle = value; }
+            get { return this.Editor.DropDownStyle; }
+            set { this.Editor.DropDownStyle = value; }
         }
 
         public int MaxLength
         {
-            get { return this._box.MaxLength; }
-            set { this._box.MaxLength = value; }
+            get { return this.Editor.MaxLength; }
+            set { this.Editor.MaxLength = value; }
         }
 
         public string Value
         {
             get
             {
-                ComboItem item = this._box.SelectedItem as ComboItem;
+                ComboItem item = this.Editor.SelectedItem as ComboItem;
                 if (item != null)
                 {
                     return item.Key;
                 }
-                return this._box.DropDownStyle == ComboBoxStyle.DropDownList ? "" : this._box.Text;
+                return this.Editor.DropDownStyle == ComboBoxStyle.DropDownList ? "" : this.Editor.Text;
             }
             set
             {
-                ComboItem item = this._box.Items.Cast<ComboItem>().FirstOrDefault(x => x.Key == value);
-                this._box.SelectedItem = item;
-                if (item == null && this._box.DropDownStyle != ComboBoxStyle.DropDownList)
+                ComboItem item = this.Editor.Items.Cast<ComboItem>().FirstOrDefault(x => x.Key == value);
+                this.Editor.SelectedItem = item;
+                if (item == null && this.Editor.DropDownStyle != ComboBoxStyle.DropDownList)
                 {
-                    this._box.Text = value ?? "";
+                    this.Editor.Text = value ?? "";
                 }
             }
         }
 
         private void Fill()
         {
-            this._box.Items.Clear();
+            this.Editor.Items.Clear();
             if (this._allItemVisible)
             {
-                this._box.Items.Add(new ComboItem(this.AllItemValue, this.AllItemCaption));
+                this.Editor.Items.Add(new ComboItem(this.AllItemValue, this.AllItemCaption));
             }
             foreach (object x in this._source)
             {
-                this._box.Items.Add(x is string ? new ComboItem((string)x, (string)x) : new ComboItem(Read(x, this.KeyName), Read(x, this.VisibleColumnNames)));
+                this.Editor.Items.Add(x is string ? new ComboItem((string)x, (string)x) : new ComboItem(Read(x, this.KeyName), Read(x, this.VisibleColumnNames)));
             }
         }
 
@@ -537,43 +509,30 @@ namespace O.BizControl.BaseControl
     /// <summary>
     /// 数字框：超出范围的值取边界
     /// </summary>
-    public class OLabelNumericUpDown : OLabelControl
+    public class OLabelNumericUpDown : OLabelControl<NumericUpDown>
     {
-        private readonly NumericUpDown _box;
-
-        public OLabelNumericUpDown()
-            : this(new NumericUpDown())
-        {
-        }
-
-        private OLabelNumericUpDown(NumericUpDown box)
-            : base(box)
-        {
-            this._box = box;
-        }
-
         public decimal Value
         {
-            get { return this._box.Value; }
-            set { this._box.Value = Math.Max(this._box.Minimum, Math.Min(this._box.Maximum, value)); }
+            get { return this.Editor.Value; }
+            set { this.Editor.Value = Math.Max(this.Editor.Minimum, Math.Min(this.Editor.Maximum, value)); }
         }
 
         public decimal Minimum
         {
-            get { return this._box.Minimum; }
-            set { this._box.Minimum = value; }
+            get { return this.Editor.Minimum; }
+            set { this.Editor.Minimum = value; }
         }
 
         public decimal Maximum
         {
-            get { return this._box.Maximum; }
-            set { this._box.Maximum = value; }
+            get { return this.Editor.Maximum; }
+            set { this.Editor.Maximum = value; }
         }
 
         public decimal Increment
         {
-            get { return this._box.Increment; }
-            set { this._box.Increment = value; }
+            get { return this.Editor.Increment; }
+            set { this.Editor.Increment = value; }
         }
 
         public string NumericUpDownUnit
@@ -599,23 +558,16 @@ namespace O.BizControl.BaseControl
     /// <summary>
     /// 日期框：NullValue 在用户选日期前为 null，选后为所选日期；设为 null 即清空
     /// </summary>
-    public class OLabelDateTimePicker : OLabelControl
+    public class OLabelDateTimePicker : OLabelControl<DateTimePicker>
     {
-        private readonly DateTimePicker _picker;
         private DateTime? _nullValue;
         private bool _setting;
 
         public OLabelDateTimePicker()
-            : this(new DateTimePicker { Format = DateTimePickerFormat.Custom })
         {
-        }
-
-        private OLabelDateTimePicker(DateTimePicker picker)
-            : base(picker)
-        {
-            this._picker = picker;
-            picker.ValueChanged += (s, e) => this.Pick();
-            picker.CloseUp += (s, e) => this.Pick();
+            this.Editor.Format = DateTimePickerFormat.Custom;
+            this.Editor.ValueChanged += (s, e) => this.Pick();
+            this.Editor.CloseUp += (s, e) => this.Pick();
             this.NullValue = null;
         }
 
@@ -623,11 +575,11 @@ namespace O.BizControl.BaseControl
 
         public DateTime Value
         {
-            get { return this._picker.Value; }
+            get { return this.Editor.Value; }
             set
             {
                 this._setting = true;
-                this._picker.Value = value;
+                this.Editor.Value = value;
                 this._setting = false;
             }
         }
@@ -638,7 +590,7 @@ namespace O.BizControl.BaseControl
             set
             {
                 this._nullValue = value;
-                this._picker.CustomFormat = value.HasValue ? "yyyy-MM-dd" : " ";
+                this.Editor.CustomFormat = value.HasValue ? "yyyy-MM-dd" : " ";
             }
         }
 
@@ -654,7 +606,7 @@ namespace O.BizControl.BaseControl
         {
             if (!this._setting)
             {
-                this.NullValue = this._picker.Value;
+                this.NullValue = this.Editor.Value;
             }
         }
 

@@ -411,7 +411,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         internal void BuildColumns(Type rowType)
         {
-            if (rowType == null || this.Columns.Count > 0 && this.Columns[0].Property.DeclaringType.IsAssignableFrom(rowType))
+            if (rowType == null || this.Columns.Count > 0 && this.Columns[0].Property.ReflectedType == rowType)
             {
                 return;
             }

@@ -88,9 +88,9 @@ namespace O.Common.LogicService
                 input => this.Read(db => new LSOUTPUT_产品_根据公司序号查找产品信息 { Rows = Copy(db.Funds.Where(x => x.CompanyId == input.CompanyId).Skip(input.StartRow).Take(input.PageSize)) }));
 
             this.LS_财务管理_估值导入产品模版关系新增 = new LSService<LSINPUT_财务管理_估值导入产品模版关系新增, bool>(
-                input => this.Write(db => Upsert(db.FundModels, input.Rows, (x, y) => x.FundId == y.FundId && x.ConfigId == y.ConfigId)));
+                input => this.Write(db => SaveFundModels(db, input)));
             this.LS_财务管理_估值导入产品模版关系修改 = new LSService<LSINPUT_财务管理_估值导入产品模版关系修改, bool>(
-                input => this.Write(db => Upsert(db.FundModels, input.Rows, (x, y) => x.FundId == y.FundId && x.ConfigId == y.ConfigId)));
+                input => this.Write(db => SaveFundModels(db, input)));
             this.LS_财务管理_估值导入产品模版关系删除 = new LSService<LSINPUT_财务管理_估值导入产品模版关系删除, bool>(
                 input => this.Write(db => { db.FundModels.RemoveAll(x => input.Rows.Exists(y => x.FundId == y.FundId && x.ConfigId == y.ConfigId)); }));
             this.LS_财务管理_估值导入产品模版关系查询 = new LSService<LSINPUT_财务管理_估值导入产品模版关系查询, List<LSOUTPUT_财务管理_估值导入产品模版关系查询>>(
@@ -158,6 +158,11 @@ namespace O.Common.LogicService
             {
                 throw new ServiceCallerException(CNS_ERROR_EXISTS, "模版名称已存在");
             }
+        }
+
+        private static void SaveFundModels(LSDatabase db, LSINPUT_财务管理_估值导入产品模版关系新增 input)
+        {
+            Upsert(db.FundModels, input.Rows, (x, y) => x.FundId == y.FundId && x.ConfigId == y.ConfigId);
         }
 
         private static void SaveParams(LSDatabase db, LSINPUT_财务管理_估值导入模版参数新增 input)
