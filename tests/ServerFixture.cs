@@ -68,11 +68,12 @@ namespace O.Menu.Manage.ValuationImport.Tests
         }
 
         /// <summary>
-        /// 写一个估值表：标题行、表头行，第 3 行起为证券行（badRow 行的估值增值不是数字），最后是实收资本、资产净值行
+        /// 写一个估值表：标题行、表头行，第 3 行起为证券行（badRow 行的估值增值不是数字），然后是实收资本、资产净值行，最后是一个没有单元格的行；
+        /// 默认为 xls 格式，可传入 xlsx 工作簿
         /// </summary>
-        public string WriteExcel(string name, int rows, int badRow = -1)
+        public string WriteExcel(string name, int rows, int badRow = -1, IWorkbook workbook = null)
         {
-            HSSFWorkbook workbook = new HSSFWorkbook();
+            workbook = workbook ?? new HSSFWorkbook();
             ISheet sheet = workbook.CreateSheet("估值表");
             sheet.CreateRow(0).CreateCell(0).SetCellValue("估值表");
             string[] head = { "科目代码", "科目名称", "数量", "单价", "成本", "市值", "估值增值" };
@@ -98,6 +99,7 @@ namespace O.Menu.Manage.ValuationImport.Tests
             IRow net = sheet.CreateRow(3 + rows);
             net.CreateCell(0).SetCellValue("资产净值");
             net.CreateCell(5).SetCellValue(1050000.5);
+            sheet.CreateRow(4 + rows);
             string path = Path.Combine(this.Folder, name);
             using (FileStream stream = File.Create(path))
             {

@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using NPOI.POIFS.FileSystem;
+using NPOI.XSSF.UserModel;
 using O.BizControl.BaseControl;
 using O.Common.LogicService;
 using Xunit;
@@ -95,21 +98,42 @@ namespace O.Menu.Manage.ValuationImport.Tests
         }
 
         [Fact]
-        public void ExcelImport_ReportsFilesItCannotImport_AndSkipsRowsWithBadNumbers()
+        public void ExcelImport_ReportsFilesItCannotImport_AndSkipsBadAndEmptyRows()
         {
             this._server.Bind(2, this._server.AddTemplate("坏行模板", 3));
             string unbound = this._server.WriteExcel("gz000005_20260106.xls", 1);
             string noDate = this._server.WriteExcel("gz000002.xls", 1);
             string badRow = this._server.WriteExcel("gz000002_20260106.xls", 3, 1);
+            string xlsx = this._server.WriteExcel("gz000002_20260109.xls", 1, -1, new XSSFWorkbook());
+            //加了密码的 xlsx：OLE2 文件中只有加密信息和加密后的内容
+            string locked = Path.Combine(this._server.Folder, "gz000002_20260110.xls");
+            POIFSFileSystem encrypted = new POIFSFileSystem();
+            encrypted.CreateDocument(new MemoryStream(new byte[8]), "EncryptionInfo");
+            encrypted.CreateDocument(new MemoryStream(new byte[8]), "EncryptedPackage");
+            using (FileStream stream = File.Create(locked))
+            {
+                encrypted.WriteFileSystem(stream);
+            }
 
             List<ImportConfirmResultEntity> result = this.Import(
                 new FileNameInfo { FundCode = "000005", FileDate = 20260106, FilePath = unbound },
                 new FileNameInfo { FundCode = "000002", FilePath = noDate },
-                new FileNameInfo { FundCode = "000002", FileDate = 20260106, FilePath = badRow });
+                new FileNameInfo { FundCode = "000002", FileDate = 20260106, FilePath = badRow },
+                new FileNameInfo { FundCode = "000002", FileDate = 20260109, FilePath = xlsx },
+                new FileNameInfo { FundCode = "000002", FileDate = 20260110, FilePath = locked });
 
             Assert.Equal("没有配置基金模板", result[0].ErrorInfo);
             Assert.Equal("找不到该基金，请检查基金列表是否有此基金代码！", result[1].ErrorInfo);
             Assert.Equal(0, result[2].ErrorNo);
+            Assert.Equal(0, result[3].ErrorNo);
+            Assert.Contains("Encrypted", result[4].ErrorInfo);
+            Assert.True(File.Exists(locked));
+
+            //没有 Excel 无法转换时，源文件保持原样
+            MethodInfo copy = typeof(ValuationImportViewPresenter).GetMethod("CopySpecialExcel", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Throws<TargetInvocationException>(() => copy.Invoke(null, new object[] { locked }));
+            Assert.True(File.Exists(locked));
+
             Assert.Equal(new[] { "110201600000", "110201600002", "实收资本", "资产净值" }, this.Query(1, 20260106, "2").Select(x => x.SubjectNo).ToArray());
             Assert.Contains("数据存在问题", File.ReadAllText(Path.Combine(this._server.Folder, "import.log")));
         }

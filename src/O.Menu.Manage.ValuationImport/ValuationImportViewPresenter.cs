@@ -152,6 +152,10 @@ namespace O.Menu.Manage.ValuationImport
                     CopySpecialExcel(singleFile.FilePath);
                     dealExcel(singleFile, dataStartRow, maxOrderId, confirmList);
                 }
+                else
+                {
+                    throw;
+                }
             }
 
         }
@@ -198,6 +202,8 @@ namespace O.Menu.Manage.ValuationImport
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(wk);
                     wk = null;
                 }
+                if (File.Exists(excelFilePath) && !File.Exists(oldPath))
+                    File.Move(excelFilePath, oldPath);//另存失败时还原源文件
                 appl.Workbooks.Close();
                 appl.Quit();                                                                             //关闭服务 
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(appl);
@@ -878,7 +884,7 @@ namespace O.Menu.Manage.ValuationImport
                     IRow rowValue = sheet.GetRow(i);
                     strValue = string.Empty;
                     DataRow dataRow = dtNew.NewRow();
-                    for (int j = rowValue == null ? columnCount : rowValue.FirstCellNum; j < columnCount; j++)
+                    for (int j = rowValue == null || rowValue.FirstCellNum < 0 ? columnCount : rowValue.FirstCellNum; j < columnCount; j++)
                     {
                         var cell = rowValue.GetCell(j);
                         if (cell != null)
