@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using O.BizControl.BaseControl;
 using O.BizControl.GridControls;
@@ -90,9 +91,13 @@ namespace O.Menu.Manage.ValuationImport.Tests
         [Fact]
         public void Panel_SearchesCompaniesByName_AndListsThePickedCompanysFunds()
         {
+            int template = this._server.AddTemplate("面板模板", 3);
+            new SetTemplateService().AddTemplateFundService(102, new TemplateFundRelation { CompanyId = 102, FundId = 5, TemplateIdList = new List<int> { template } });
             using (Form form = new Form())
             {
                 SetTemplatePanel panel = new SetTemplatePanel();
+                int visibleChanged = 0;
+                panel.VisibleChanged += (s, e) => visibleChanged++;
                 form.Controls.Add(panel);
                 form.Show();
                 OGridView companies = (OGridView)ServerFixture.Find<OGridControl>(panel, "gc_company").MainView;
@@ -103,6 +108,17 @@ namespace O.Menu.Manage.ValuationImport.Tests
                 Assert.Equal("南方投资", ((CompanyInfoViewModel)companies.GetRow(0)).CompanyName);
                 Assert.Null(companies.GetRow(1));
                 ServerFixture.WaitFor(() => funds.GetRow(0) is TemplateFundRelation && ((TemplateFundRelation)funds.GetRow(0)).FundName == "南方优选一号");
+                int shown = visibleChanged;
+                panel.Visible = false;
+                panel.Visible = true;
+                Assert.Equal(shown + 2, visibleChanged);
+
+                //解除绑定后产品列表重新读取
+                Func<TemplateFundRelation> fund5 = () => Enumerable.Range(0, 2).Select(i => funds.GetRow(i) as TemplateFundRelation).Single(x => x.FundId == 5);
+                ServerFixture.WaitFor(() => fund5().TemplateIdList.Count == 1);
+                typeof(SetTemplatePanel).GetMethod("DeleteAndSaveRelation", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(panel, new object[] { fund5(), new TemplateFundRelation { CompanyId = 102, FundId = 5 } });
+                ServerFixture.WaitFor(() => fund5().TemplateIdList.Count == 0);
             }
         }
 

@@ -132,8 +132,14 @@ namespace O.Menu.Manage.ValuationImport.Tests
                 save.PerformClick();
                 TemplateCache.Instance.GetPK(id).CurrentDealParamList.SubjectParamEntity[0].OrderId = 1;
                 save.PerformClick();
+
+                //取消后未保存的修改不留在模板里
+                ServerFixture.Find<Button>(panel, "btnCancel").PerformClick();
+                Assert.Equal(0, TemplateCache.Instance.GetPK(id).CurrentDealParamList.SubjectParamEntity[0].OrderId);
+                save.PerformClick();
+                save.PerformClick();
             }
-            Assert.Equal(new[] { "模板中科目和金额必须配置！", "成本价和市场价必须配置一个！" }, messages);
+            Assert.Equal(new[] { "模板中科目和金额必须配置！", "成本价和市场价必须配置一个！", "模板中科目和金额必须配置！" }, messages);
         }
     }
 }

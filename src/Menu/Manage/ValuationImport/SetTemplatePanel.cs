@@ -71,6 +71,7 @@ namespace O.Menu.Manage.ValuationImport
 
 		protected override void OnVisibleChanged(EventArgs e)
 		{
+			base.OnVisibleChanged(e);
 			if (this.Visible)
 			{
 				RefreshData();
@@ -202,6 +203,7 @@ namespace O.Menu.Manage.ValuationImport
 
 			if (newRelation.TemplateIdList.Count <= 0)
 			{
+				this.RefreshRelation();
 				return;
 			}
 

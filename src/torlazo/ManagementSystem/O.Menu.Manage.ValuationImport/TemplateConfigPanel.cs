@@ -195,6 +195,9 @@ namespace O.Menu.Manage.ValuationImport
 		{
             btnSave.Text = "编辑";
             SetColumnEdit(false);
+            //放弃未保存的修改：重新读取模板明细
+            TemplateCache.Instance.Refresh();
+            treelistTemplate_FocusedNodeChanged(sender, null);
 		}
 
 		private void gvParam_CustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e)
