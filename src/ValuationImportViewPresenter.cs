@@ -53,12 +53,9 @@ namespace O.Menu.Manage.ValuationImport
         //得到模板数据
         private void getTemplateInfo(FileNameInfo singleFile, List<ImportConfirmResultEntity> confirmList)
         {
-            int date = singleFile.FileDate;
             string fundcode = singleFile.FundCode;
             int companyId = GContext.Get<IAppSession>().CompanyId;
-            List<TemplateFundRelation> tem = new List<TemplateFundRelation>();
-            tem = _setTemplateService.SelectTemplateFundService(companyId);
-            TemplateFundRelation model = new TemplateFundRelation();
+            List<TemplateFundRelation> tem = _setTemplateService.SelectTemplateFundService(companyId);
             int temid = 0;
             foreach (TemplateFundRelation relation in tem)
             {
@@ -73,8 +70,7 @@ namespace O.Menu.Manage.ValuationImport
                 confirmList.Add(new ImportConfirmResultEntity { FilePath = singleFile.FilePath, ErrorNo = -1, ErrorInfo = "没有配置基金模板" });
                 return;
             }
-            TemplateParamEntity templateParam = new TemplateParamEntity();
-            templateParam = _templateConfigService.SelectTemplateParamService(temid);
+            TemplateParamEntity templateParam = _templateConfigService.SelectTemplateParamService(temid);
 
             _marketDic = GetMarketDic(templateParam.SubjectParamEntity);
             _positionFormats = GetpositionFormats(templateParam.SubjectParamEntity);
@@ -96,16 +92,16 @@ namespace O.Menu.Manage.ValuationImport
                     maxOrderId = subjectParam.OrderId;
             }
 
-            List<FaFund> fieldOrdeFundrDic = new List<FaFund>();
+            List<FaFund> fundFieldOrderList = new List<FaFund>();
             foreach (TemplateFundParamEntity fundParam in templateParam.FundParamEntity)
             {
-                fieldOrdeFundrDic.Add(new FaFund { OrderId = fundParam.OrderId, FieldId = fundParam.FieldId, FaName = fundParam.FaName });
+                fundFieldOrderList.Add(new FaFund { OrderId = fundParam.OrderId, FieldId = fundParam.FieldId, FaName = fundParam.FaName });
                 if (fundParam.OrderId > maxOrderId)
                     maxOrderId = fundParam.OrderId;
             }
 
             _fieldOrderDic = fieldOrderDic;
-            _fieldOrdeFundrDic = fieldOrdeFundrDic;
+            _fundFieldOrderList = fundFieldOrderList;
             dealExcel(singleFile, dataStartRow, maxOrderId, confirmList);
         }
         /// <summary>
@@ -120,23 +116,21 @@ namespace O.Menu.Manage.ValuationImport
             try
             {
                 string path = singleFile.FilePath;
-                DataSet dt = new DataSet();
+                DataSet dataSet;
                 using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
-                    dt = ImportDataSetFromExcel(stream, dataStartRow, maxOrderId);
+                    dataSet = ImportDataSetFromExcel(stream, dataStartRow, maxOrderId);
                 }
-                DataTable dtdt = new DataTable();
-                dtdt.Clear();
-                dtdt = dt.Tables[0];
+                DataTable dataTable = dataSet.Tables[0];
                 List<string> head = new List<string>();
-                for (int i = 0; i < dtdt.Columns.Count; i++)
+                for (int i = 0; i < dataTable.Columns.Count; i++)
                 {
-                    head.Add(dtdt.Columns[i].ToString());
+                    head.Add(dataTable.Columns[i].ToString());
                 }
                 Dictionary<string, int> headDic = head.ToDictionary(name => name, name => head.IndexOf(name));
-                if (dtdt != null)
+                if (dataTable != null)
                 {
-                    Tuple<List<ImportEntity>,List<ImportFundEntity>> data = GetDataFromGzExcle(dtdt, headDic, singleFile);
+                    Tuple<List<ImportEntity>,List<ImportFundEntity>> data = GetDataFromGzExcel(dataTable, headDic, singleFile);
                     _spaceRowCount = 0;
                     _spaceRowAndCount = new Dictionary<int, int>();
                     _service.ImportGzData(data);
@@ -160,7 +154,7 @@ namespace O.Menu.Manage.ValuationImport
 
         }
 
-        private static bool IsEndEithNPOI(string fileName)
+        private static bool IsEndWithNPOI(string fileName)
         {
             string filename = fileName.Remove(fileName.LastIndexOf('.'));
             if (filename.EndsWith(CNS_NPOI))
@@ -216,9 +210,9 @@ namespace O.Menu.Manage.ValuationImport
          /// <summary>
         /// 实际上导入
         /// </summary>
-        /// <param name="content"></param>
+        /// <param name="context"></param>
         /// <param name="list"></param>
-        private void ImportTheData(AsyncContext content, List<FileNameInfo> list)
+        private void ImportTheData(AsyncContext context, List<FileNameInfo> list)
         {
             List<ImportConfirmResultEntity> confirmList = new List<ImportConfirmResultEntity>();
 
@@ -251,7 +245,7 @@ namespace O.Menu.Manage.ValuationImport
                             
                         }
                     }
-                    else if(!(IsEndEithNPOI(singleFile.FilePath)))
+                    else if(!(IsEndWithNPOI(singleFile.FilePath)))
                     {
                         //暂时用这个找一找需要分拣的基金里有没有这个模板的，没有的话认为没有模板给提示
                         if (singleFile.FileDate == 0)
@@ -295,7 +289,7 @@ namespace O.Menu.Manage.ValuationImport
             _async.BeginInvoke<int, int, string>(QueryTheData, page, date, fundId);
         }
 
-        public void QueryTheData(AsyncContext content, int page, int date = 0, string fundId = "")
+        public void QueryTheData(AsyncContext context, int page, int date = 0, string fundId = "")
         {
             lock (_localData)
             {
@@ -307,7 +301,7 @@ namespace O.Menu.Manage.ValuationImport
                 int total;
                 List<QueryDetailEntity> cacheData = _service.QueryGzData(out total, start, 100, date, fundId);
                 int pageCount = (total - 1) / 100 + 1;
-                if (content.NeedStop)
+                if (context.NeedStop)
                 {
                     return;
                 }
@@ -317,7 +311,7 @@ namespace O.Menu.Manage.ValuationImport
                     _localData.AddRange(cacheData);
                 }
 
-                if (content.NeedStop)
+                if (context.NeedStop)
                 {
                     return;
                 }
@@ -364,7 +358,7 @@ namespace O.Menu.Manage.ValuationImport
                             if (row == "3304" || row == "1304" || row == "2305" || row == "1707" || row == "3209")
                             {
                                 _faValueRowIndex = i;
-                                _valueType = '1';
+                                _valueType = FaFundTypes.CNS_1_产品份额;
                             }
                             continue;
 
@@ -476,8 +470,8 @@ namespace O.Menu.Manage.ValuationImport
             return dic;
         }
 
-        //基金行情excle
-        public Tuple<List<ImportEntity>,List<ImportFundEntity>> GetDataFromGzExcle(DataTable dt, Dictionary<string, int> dic
+        //基金行情excel
+        public Tuple<List<ImportEntity>,List<ImportFundEntity>> GetDataFromGzExcel(DataTable dt, Dictionary<string, int> dic
             , FileNameInfo fileInfo)
         {
             List<ImportEntity> datas = new List<ImportEntity>();
@@ -522,32 +516,27 @@ namespace O.Menu.Manage.ValuationImport
                                 }
                             }
                             valueNumber = nameNumber.ToString();
-                            Dictionary<int, int> fieldOrdeFundrDic = new Dictionary<int, int>();
-                            fieldOrdeFundrDic = _fieldOrderDic;
                             int fieldId = 0;
-                            foreach (KeyValuePair<int, int> p in fieldOrdeFundrDic)
+                            foreach (KeyValuePair<int, int> p in _fieldOrderDic)
                             {
                                 if (p.Value == nameNumber)
                                     fieldId = p.Key;
                             }
-                            char[] cr = new char[1];
                             switch (fieldId)
                             {
                                 case 1:
                                     if (row != "")
                                     {
                                         data.FaSubjectNo = row;
-                                        List<FaFund> fieldids = new List<FaFund>();
-                                        fieldids = _fieldOrdeFundrDic;
-                                        foreach (FaFund fund in fieldids)
+                                        foreach (FaFund fund in _fundFieldOrderList)
                                         {
                                             if (fund!=null && fund.FaName.Trim() == row.Trim())
                                             {
                                                 string strFa = "";
                                                 if (fund.FieldId == 1)
-                                                    strFa = '1' + "_" + i + "_" + fund.OrderId + "";
+                                                    strFa = FaFundTypes.CNS_1_产品份额 + "_" + i + "_" + fund.OrderId + "";
                                                 else if (fund.FieldId == 2)
-                                                    strFa = '2' + "_" + i + "_" + fund.OrderId + "";
+                                                    strFa = FaFundTypes.CNS_2_产品净值 + "_" + i + "_" + fund.OrderId + "";
                                                 valueRowColumn.Add(strFa);                                               
                                                
                                             }
@@ -575,8 +564,7 @@ namespace O.Menu.Manage.ValuationImport
                                 case 4:
                                     if (row != "")
                                     {
-                                        cr = row.ToCharArray();
-                                        data.MarketNoSrc = cr[0];
+                                        data.MarketNoSrc = row[0];
                                     }
 
                                     break;
@@ -691,7 +679,7 @@ namespace O.Menu.Manage.ValuationImport
             else
             {
                 List<ImportFundEntity> fundDatas = new List<ImportFundEntity>();
-                if (_fieldOrdeFundrDic == null || _fieldOrdeFundrDic.Count <= 0)
+                if (_fundFieldOrderList == null || _fundFieldOrderList.Count <= 0)
                 {
                     fundDatas = null;
                 }
@@ -815,8 +803,8 @@ namespace O.Menu.Manage.ValuationImport
             return marketDics;
         }
 
-        //基金行情excle头尾
-        public List<ListHead> DealDataHeadExcle()
+        //基金行情excel头尾
+        public List<ListHead> DealDataHeadExcel()
         {
             List<ListHead> heads = new List<ListHead>();
             heads.Add(new ListHead { OutName = "科目代码" });
@@ -843,12 +831,12 @@ namespace O.Menu.Manage.ValuationImport
         }
 
         //基金行情
-        public Dictionary<string, int> GetExcleHeadOfGz(List<string> dt)
+        public Dictionary<string, int> GetExcelHeadOfGz(List<string> dt)
         {
             Dictionary<string, int> dic = new Dictionary<string, int>();
             for (int i = 0; i != dt.Count(); i++)
             {
-                foreach (ListHead head in DealDataHeadExcle())
+                foreach (ListHead head in DealDataHeadExcel())
                 {
                     string row = dt[i];
                     if (row != head.OutName) continue;
@@ -864,15 +852,14 @@ namespace O.Menu.Manage.ValuationImport
         private static DataSet ImportDataSetFromExcel(Stream excelFileStream, int headerRowIndex, int columnCount)
         {
             DataSet dsNew = new DataSet();
-            IWorkbook xssfworkbook = null;
+            IWorkbook workbook = null;
             try
             {
-                xssfworkbook = WorkbookFactory.Create(excelFileStream);
-                ISheet sheet = xssfworkbook.GetSheetAt(0);
+                workbook = WorkbookFactory.Create(excelFileStream);
+                ISheet sheet = workbook.GetSheetAt(0);
                 DataTable dtNew = new DataTable(sheet.SheetName);
                 for (int i = 0; i != columnCount; i++)
                 {
-                    DataColumn column = new DataColumn();
                     dtNew.Columns.Add();
                 }
                 HeadDate.headRowIndex = headerRowIndex;
@@ -890,7 +877,7 @@ namespace O.Menu.Manage.ValuationImport
                         if (cell != null)
                         {
                             //转StringGuidOfPK 首尾都有空格
-                            string temp = CellToString.ReadString(cell, xssfworkbook);
+                            string temp = CellToString.ReadString(cell, workbook);
                             //为了判断是否为空行
                             if (string.IsNullOrEmpty(temp))
                             {
@@ -919,7 +906,7 @@ namespace O.Menu.Manage.ValuationImport
 
                 dsNew.Tables.Add(dtNew);
                 excelFileStream.Close();
-                xssfworkbook = null;
+                workbook = null;
 
                 return dsNew;
             }
@@ -944,7 +931,7 @@ namespace O.Menu.Manage.ValuationImport
         private int _fundNetUnitValueColumnIndex = -1;
         private static int _spaceRowCount = 0;
         private Dictionary<int, int> _fieldOrderDic = new Dictionary<int, int>();
-        private List<FaFund> _fieldOrdeFundrDic = new List<FaFund>();
+        private List<FaFund> _fundFieldOrderList = new List<FaFund>();
         private static Dictionary<int, int> _spaceRowAndCount = new Dictionary<int, int>();
         //为了把FaType和value，上新加的方式导入最后一次性插入值
         private char _valueType = '\0';
