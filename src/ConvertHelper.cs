@@ -135,7 +135,7 @@ namespace O.Menu.Manage.ValuationImport
         private TemplateConfigService _service;
 
         //列模板dict
-        private ConcurrentDictionary<int, ColumnTemplate> _templateDict1;
+        private ConcurrentDictionary<int, ColumnTemplate> _templateDict;
 
         /// <summary>
         /// System实例
@@ -158,7 +158,7 @@ namespace O.Menu.Manage.ValuationImport
         private TemplateCache()
         {
             _service = new TemplateConfigService();
-            _templateDict1 = new ConcurrentDictionary<int, ColumnTemplate>();
+            _templateDict = new ConcurrentDictionary<int, ColumnTemplate>();
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace O.Menu.Manage.ValuationImport
         {
             lock (this)
             {
-                if (_templateDict1.Count <= 0)
+                if (_templateDict.Count <= 0)
                 {
                     Refresh();
                 }
@@ -179,7 +179,7 @@ namespace O.Menu.Manage.ValuationImport
             ColumnTemplate model = null;
             try
             {
-                if (_templateDict1.TryGetValue(templateId, out model))
+                if (_templateDict.TryGetValue(templateId, out model))
                 {
                     return model;
                 }
@@ -208,13 +208,13 @@ namespace O.Menu.Manage.ValuationImport
             {
                 lock (this)
                 {
-                    if (_templateDict1.Count <= 0)
+                    if (_templateDict.Count <= 0)
                     {
                         Refresh();
                     }
                 }
 
-                return _templateDict1.Values.ToList();
+                return _templateDict.Values.ToList();
             }
             catch (Exception ex)
             {
@@ -231,8 +231,8 @@ namespace O.Menu.Manage.ValuationImport
             {
                 lock (this)
                 {
-                    _templateDict1.Clear();
-                    List<ColumnTemplate> templates = _service.GeColumnTemplateList();
+                    _templateDict.Clear();
+                    List<ColumnTemplate> templates = _service.GetColumnTemplateList();
                     foreach (ColumnTemplate setting in templates)
                     {
                         TemplateParamEntity paramEntity = setting.CurrentDealParamList;
@@ -250,7 +250,7 @@ namespace O.Menu.Manage.ValuationImport
 
                     foreach (ColumnTemplate setting in templates)
                     {
-                        _templateDict1.TryAdd(setting.TemplateID, setting);
+                        _templateDict.TryAdd(setting.TemplateID, setting);
                     }
                 }
             }
@@ -351,8 +351,7 @@ namespace O.Menu.Manage.ValuationImport
                 return false;
             }
             //去除千分位
-            string str1 = str.Clone().ToString();
-            str1 = str1.Replace(",", "");
+            string str1 = str.Replace(",", "");
             if (str.StartsWith("-"))
             {
                 return IsDecimalPrivate(str1.TrimStart(new char[] { '-' }));
@@ -476,8 +475,7 @@ namespace O.Menu.Manage.ValuationImport
             {
                 return defValue;
             }
-            string goodValue = str.Clone().ToString();
-            goodValue = goodValue.Replace(",", "");
+            string goodValue = str.Replace(",", "");
             return Convert.ToDouble(goodValue);
         }
 
@@ -489,8 +487,7 @@ namespace O.Menu.Manage.ValuationImport
                 return defaultValue;
             }
             //去除千分位
-            string decimalStr = str.Clone().ToString();
-            decimalStr = decimalStr.Replace(",", "");
+            string decimalStr = str.Replace(",", "");
             return Convert.ToDecimal(str);
         }
 
@@ -568,7 +565,7 @@ namespace O.Menu.Manage.ValuationImport
             //支持"E"表示法
             if (str.Contains("E") || str.Contains("e"))
             {
-                a = Convert.ToDecimal(decimal.Parse(str.ToString(), System.Globalization.NumberStyles.Float));
+                a = decimal.Parse(str, System.Globalization.NumberStyles.Float);
                 return a.ToString();
             }
             return str;

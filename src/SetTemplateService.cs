@@ -103,21 +103,20 @@ namespace O.Menu.Manage.ValuationImport
         /// <summary>
         /// 查询模版产品关系
         /// </summary>
-        /// <param name="companyIds">公司ID</param>
+        /// <param name="companyId">公司ID</param>
         /// <returns>模版产品关系实体列表</returns>
-        public List<TemplateFundRelation> SelectTemplateFundService(int companyIds)
+        public List<TemplateFundRelation> SelectTemplateFundService(int companyId)
         {
             try
             {
                 List<TemplateFundRelation> result = new List<TemplateFundRelation>();
                 //由公司ID得到 公司实体
 
-                CompanyInfo companyInfo = CompanyCache.Instance.GetPK(companyIds);
-                List<FundAsset> fundAssetList = companyInfo.FundAssetList;
-                CompanyCache.Instance.GetPK(companyIds).FundAssetList.ForEach(x =>
+                CompanyInfo companyInfo = CompanyCache.Instance.GetPK(companyId);
+                companyInfo.FundAssetList.ForEach(x =>
                 {
                     TemplateFundRelation temp = new TemplateFundRelation();
-                    temp.CompanyId = companyIds;
+                    temp.CompanyId = companyId;
                     temp.FundId = x.FundId;
                     temp.FundName = x.FundName;
                     if (result.Count > 0 && !isContains(result, temp))
@@ -134,9 +133,8 @@ namespace O.Menu.Manage.ValuationImport
                 //通过公司ID查询出该公司下所有的产品模版关系
 
                 O.Common.LogicService.LSINPUT_财务管理_估值导入产品模版关系查询 relationIn = new LSINPUT_财务管理_估值导入产品模版关系查询();
-                relationIn.CompanyId = companyIds;
-                LSINPUT_财务管理_估值导入产品模版关系查询 fundmodelIn = relationIn;
-                List<LSOUTPUT_财务管理_估值导入产品模版关系查询> outList = GContext.Get<LSController>().LS_财务管理_估值导入产品模版关系查询.Call(fundmodelIn, companyIds);
+                relationIn.CompanyId = companyId;
+                List<LSOUTPUT_财务管理_估值导入产品模版关系查询> outList = GContext.Get<LSController>().LS_财务管理_估值导入产品模版关系查询.Call(relationIn, companyId);
                 //循环比较查出的产品列表与基金组合中的产品列表是否有相同的，如果有，替换掉原来的老产品信息成新产品信息
                 if (outList != null && outList.Count > 0)
                 {

@@ -26,8 +26,7 @@ namespace O.Menu.Manage.ValuationImport
                 {
                     ConfigName = templateName
                 };
-                LSOUTPUT_财务管理_估值导入模版新增 relationOut = new LSOUTPUT_财务管理_估值导入模版新增();
-                relationOut = GContext.Get<LSController>().LS_财务管理_估值导入模版新增.Call(relationIn, -1);
+                LSOUTPUT_财务管理_估值导入模版新增 relationOut = GContext.Get<LSController>().LS_财务管理_估值导入模版新增.Call(relationIn, -1);
                 return relationOut.ConfigId;
             }
             catch (ServiceCallerException ex)
@@ -47,7 +46,7 @@ namespace O.Menu.Manage.ValuationImport
         /// 查询估值导入模版配置
         /// </summary>
         /// <returns>模版列表</returns>
-        public List<ColumnTemplate> GeColumnTemplateList()
+        public List<ColumnTemplate> GetColumnTemplateList()
         {
             List<ColumnTemplate> temList = new List<ColumnTemplate>();
             try
@@ -185,8 +184,7 @@ namespace O.Menu.Manage.ValuationImport
                 {
                     ConfigId = configId
                 };
-                LSOUTPUT_财务管理_估值导入模版参数查询 relationOut = new LSOUTPUT_财务管理_估值导入模版参数查询();
-                relationOut = GContext.Get<LSController>().LS_财务管理_估值导入模版参数查询.Call(relationIn, -1);
+                LSOUTPUT_财务管理_估值导入模版参数查询 relationOut = GContext.Get<LSController>().LS_财务管理_估值导入模版参数查询.Call(relationIn, -1);
                 if (relationOut == null)
                 {
                     return paramList;
@@ -196,7 +194,7 @@ namespace O.Menu.Manage.ValuationImport
                     paramList.SubjectParamEntity.Add(new TemplateSubjectParamEntity
                     {
                         FieldId = temp.FieldId,
-                        OrderId = int.Parse(temp.OrderId.ToString()),
+                        OrderId = temp.OrderId,
                         Remark = temp.Remark,
                         StartRow = temp.StartRow,
                         ConfigId = temp.ConfigId
@@ -208,7 +206,7 @@ namespace O.Menu.Manage.ValuationImport
                     {
                         FaName = temp.FieldName,
                         FieldId = temp.FieldId,
-                        OrderId = int.Parse(temp.OrderId.ToString()),
+                        OrderId = temp.OrderId,
                         Remark = temp.Remark,
                         ConfigId = temp.ConfigId
                     });

@@ -59,14 +59,12 @@ namespace O.Menu.Manage.ValuationImport
         /// <param name="templateParams"></param>
         public void UpdateParam(TemplateParamEntity templateParams)
         {
-            var dealParamList = _currentDealParamList;
-
-            foreach (var subject in dealParamList.SubjectParamEntity)
+            foreach (var subject in _currentDealParamList.SubjectParamEntity)
             {
                 MatchSubject(templateParams.SubjectParamEntity, subject);
             }
 
-            foreach (var fund in dealParamList.FundParamEntity)
+            foreach (var fund in _currentDealParamList.FundParamEntity)
             {
                 MatchFund(templateParams.FundParamEntity, fund);
             }
