@@ -109,9 +109,9 @@ namespace O.Menu.Manage.ValuationImport
 			DeleteTemplate();
 		}
 
-		private void treelistTempalte_OnUpdateClick(object sender, MouseEventArgs e)
+		private void treelistTemplate_OnUpdateClick(object sender, MouseEventArgs e)
 		{
-			ModifyTemplete();
+			ModifyTemplate();
 		}
 
 		private void searchBoxBasket_ValueChanged(object sender, EventArgs e)
@@ -125,11 +125,11 @@ namespace O.Menu.Manage.ValuationImport
 			}
 
 			result.Clear();
-			foreach (TemplateEntity templateEntityie in _templateDs)
+			foreach (TemplateEntity templateEntity in _templateDs)
 			{
-				if (templateEntityie.TemplateName.Contains(value))
+				if (templateEntity.TemplateName.Contains(value))
 				{
-					result.Add(templateEntityie);
+					result.Add(templateEntity);
 				}
 			}
 			treelistTemplate.DataSource = result;
@@ -480,7 +480,7 @@ namespace O.Menu.Manage.ValuationImport
 			treelistTemplate.Columns["TemplateName"].Width = this.treelistTemplate.Width - 52;
 		}
 
-		private void ModifyTemplete()
+		private void ModifyTemplate()
 		{
 			var curTemplate = treelistTemplate.GetDataRecordByNode(treelistTemplate.FocusedNode) as TemplateEntity;
 			if (curTemplate == null || curTemplate.TemplateId <= 0)
@@ -489,10 +489,10 @@ namespace O.Menu.Manage.ValuationImport
 			{
 				if (dialog.ShowDialog(this.FindForm()) != DialogResult.OK)
 					return;
-				var tempTemp = new TemplateEntity { TemplateId = curTemplate.TemplateId, TemplateName = dialog.TemplateName };
+				var newTemplate = new TemplateEntity { TemplateId = curTemplate.TemplateId, TemplateName = dialog.TemplateName };
 				if (!OMsgBoxUtility.ShowConfirmYesNo(this.FindForm(), "确定要修改模板吗？"))
 					return;
-				_pres.UpdateTemplate(tempTemp);
+				_pres.UpdateTemplate(newTemplate);
 			}
 		}
 
@@ -727,7 +727,7 @@ namespace O.Menu.Manage.ValuationImport
 			this.treelistTemplate.Size = new System.Drawing.Size(212, 686);
 			this.treelistTemplate.TabIndex = 6;
 			this.treelistTemplate.UseDisabledStatePainter = false;
-			this.treelistTemplate.OnUpdateClick += new System.Windows.Forms.MouseEventHandler(this.treelistTempalte_OnUpdateClick);
+			this.treelistTemplate.OnUpdateClick += new System.Windows.Forms.MouseEventHandler(this.treelistTemplate_OnUpdateClick);
 			this.treelistTemplate.OnDeleteClick += new System.Windows.Forms.MouseEventHandler(this.treelistTemplate_OnDeleteClick);
 			this.treelistTemplate.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.treelistTemplate_FocusedNodeChanged);
 			this.treelistTemplate.SizeChanged += new System.EventHandler(this.treelistTemplate_SizeChanged);

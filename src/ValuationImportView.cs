@@ -25,7 +25,7 @@ namespace O.Menu.Manage.ValuationImport
         [MenuRequiredCache("Market")]
         public class ValuationImportView : OMenuBase, IValuationImportView
         {
-            private readonly IValuationImportViewPresenter _present;
+            private readonly IValuationImportViewPresenter _presenter;
             private List<FileNameInfo> _allFileInfo;
             private int _lastDate;
             private string _lastFund;
@@ -88,7 +88,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnGo.Enabled = false;
                 if (!FormHelper.IsDesignMode())
                 {
-                    this._present = new ValuationImportViewPresenter(this);
+                    this._presenter = new ValuationImportViewPresenter(this);
                 }
             }
         
@@ -103,7 +103,7 @@ namespace O.Menu.Manage.ValuationImport
                 this._lastDate = 0;
                 this._lastFund = "";
                 this.memDirectory.EditValue = DirectoryConfig.Instance.LastConfig;
-                this.gcData.DataSource = this._present.LocalData;
+                this.gcData.DataSource = this._presenter.LocalData;
                 this.cboFund.RefreshData();
                 this.pboxTip.Image = OSkinManager.ImagePools.操作图标_点号;
                 this.pboxPoint.Image = OSkinManager.ImagePools.操作图标_点号;
@@ -111,12 +111,12 @@ namespace O.Menu.Manage.ValuationImport
            
             public override void RefreshData()
             {
-                if (this._present.LocalData.Count > 0)
+                if (this._presenter.LocalData.Count > 0)
                 {
-                    this._present.LocalData.Clear();
+                    this._presenter.LocalData.Clear();
                     this.gvData.ShowLoadingPanel();
                     this.numPages.Value=1;
-                    this._present.QueryData(1, this._lastDate, this._lastFund);
+                    this._presenter.QueryData(1, this._lastDate, this._lastFund);
                 }
             }
             private void btnStart_Click(object sender, EventArgs e)
@@ -152,7 +152,7 @@ namespace O.Menu.Manage.ValuationImport
                 btnStart.Text = Resources.ValuationImportView_正在导入;
                 btnStart.Enabled = false;
 
-                this._present.ImportData(this._allFileInfo);
+                this._presenter.ImportData(this._allFileInfo);
             }
 
             private void ValuationImportView_PluginClosing(object sender, EventArgs e)
@@ -165,13 +165,13 @@ namespace O.Menu.Manage.ValuationImport
             }
             private void btnSearch_Click(object sender, EventArgs e)
             {
-                this._present.LocalData.Clear();
+                this._presenter.LocalData.Clear();
                 this.gvData.ShowLoadingPanel();
                 _lastDate = !this.gzDate.NullValue.HasValue ? 0 : Utility.ConvertToInt(this.gzDate.Value);
                 _lastFund = this.cboFund.Value;
                 this.numPages.Value=1;
 
-                this._present.QueryData(1, this._lastDate, this._lastFund);
+                this._presenter.QueryData(1, this._lastDate, this._lastFund);
             }
  
             private void btnUp_Click(object sender, EventArgs e)
@@ -182,10 +182,10 @@ namespace O.Menu.Manage.ValuationImport
                     {
                         this.numPages.Value--;
                     }
-                    this._present.LocalData.Clear();
+                    this._presenter.LocalData.Clear();
                     this.gvData.ShowLoadingPanel();
         
-                    this._present.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
+                    this._presenter.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
         
                 }
             }
@@ -198,9 +198,9 @@ namespace O.Menu.Manage.ValuationImport
                     {
                         this.numPages.Value++;
                     }
-                    this._present.LocalData.Clear();
+                    this._presenter.LocalData.Clear();
                     this.gvData.ShowLoadingPanel();
-                    this._present.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
+                    this._presenter.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
         
                 }
             }
@@ -208,17 +208,17 @@ namespace O.Menu.Manage.ValuationImport
             private void btnTop_Click(object sender, EventArgs e)
             {
                 this.numPages.Value = 1;   
-                this._present.LocalData.Clear();
+                this._presenter.LocalData.Clear();
                 this.gvData.ShowLoadingPanel();
-                this._present.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
+                this._presenter.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
             }
         
             private void btnBottom_Click(object sender, EventArgs e)
             {
                 this.numPages.Value = this.numPages.Maximum;
-                this._present.LocalData.Clear();
+                this._presenter.LocalData.Clear();
                 this.gvData.ShowLoadingPanel();
-                this._present.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
+                this._presenter.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
             }
         
             private void btnGo_Click(object sender, EventArgs e)
@@ -226,15 +226,15 @@ namespace O.Menu.Manage.ValuationImport
                 if (this.numPages.Value < 1)
                 {
                     this.numPages.Value = 1;
-                    this._present.LocalData.Clear();
+                    this._presenter.LocalData.Clear();
                     this.gvData.ShowLoadingPanel();
-                    this._present.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
+                    this._presenter.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
                 }
                 else
                 {
-                    this._present.LocalData.Clear();
+                    this._presenter.LocalData.Clear();
                     this.gvData.ShowLoadingPanel();
-                    this._present.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
+                    this._presenter.QueryData(Convert.ToInt32(this.numPages.Value), this._lastDate, this._lastFund);
                 }
             }
         
@@ -248,7 +248,7 @@ namespace O.Menu.Manage.ValuationImport
                     return;
                 }
                 this.gcData.RefreshDataSource();
-                if (this._present.LocalData.Count != 0)
+                if (this._presenter.LocalData.Count != 0)
                 {
                     this.oLabel2.Visible = false;
                 }
@@ -292,7 +292,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.btnStart.Text = Resources.ValuationImportView_开始导入;
                 this.btnStart.Enabled = true;
 
-                this._present.LocalData.Clear();
+                this._presenter.LocalData.Clear();
                 this.gvData.ShowLoadingPanel();
                 this._lastDate = 0;
                 this._lastFund = "";
@@ -300,7 +300,7 @@ namespace O.Menu.Manage.ValuationImport
                 this.cboFund.Value = "";
                 this.numPages.Value = 1;
 
-                this._present.QueryData(1, this._lastDate, this._lastFund);
+                this._presenter.QueryData(1, this._lastDate, this._lastFund);
             }
  
             #endregion
@@ -343,7 +343,7 @@ namespace O.Menu.Manage.ValuationImport
             private List<FileNameInfo> GetFilePathByWildCard(string filePath)
             {
                 string fundCode = "";
-                int fund = 0;
+                int fileDate = 0;
                 filePath = filePath.ToLower();
                 List<FileNameInfo> fullPaths = new List<FileNameInfo>();
                 string directoryPath = filePath.Substring(0, filePath.LastIndexOf(@"\"));
@@ -352,7 +352,7 @@ namespace O.Menu.Manage.ValuationImport
                     directoryPath = directoryPath + @"\";
                 }
                 string nameregex = filePath.Substring(filePath.LastIndexOf(@"\") + 1);
-                int l = nameregex.LastIndexOf("_");
+                int prefixLength = nameregex.LastIndexOf("_");
                 DirectoryInfo dir = new DirectoryInfo(directoryPath);
                 if (nameregex.Contains("old_"))
                 {
@@ -384,19 +384,19 @@ namespace O.Menu.Manage.ValuationImport
                         switch (arrayLength)
                         {
                             case 1:
-                                fundCode = name[0].Substring(l);//资产代码
+                                fundCode = name[0].Substring(prefixLength);//资产代码
                                 break;
 
                             case 2:
-                                fundCode = name[0].Substring(l);//资产代码
-                                fund = int.Parse(name[1]);//日期
+                                fundCode = name[0].Substring(prefixLength);//资产代码
+                                fileDate = int.Parse(name[1]);//日期
                                 break;
                             case 3:
-                                fundCode = name[0].Substring(l);//资产代码
-                                fund = int.Parse(name[2]);//日期
+                                fundCode = name[0].Substring(prefixLength);//资产代码
+                                fileDate = int.Parse(name[2]);//日期
                                 break;
                         }
-                        fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = fileTemp.FullName, FileDate = fund });
+                        fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = fileTemp.FullName, FileDate = fileDate });
                     }
                 }
                 else if (filePath.EndsWith(".csv"))
@@ -409,19 +409,19 @@ namespace O.Menu.Manage.ValuationImport
                         switch (arrayLength)
                         {
                             case 1:
-                                fundCode = name[0].Substring(l);//资产代码
+                                fundCode = name[0].Substring(prefixLength);//资产代码
                                 break;
 
                             case 2:
-                                fundCode = name[0].Substring(l);//资产代码
-                                fund = int.Parse(name[1]);//日期
+                                fundCode = name[0].Substring(prefixLength);//资产代码
+                                fileDate = int.Parse(name[1]);//日期
                                 break;
                             case 3:
-                                fundCode = name[0].Substring(l);//资产代码
-                                fund = int.Parse(name[2]);//日期
+                                fundCode = name[0].Substring(prefixLength);//资产代码
+                                fileDate = int.Parse(name[2]);//日期
                                 break;
                         }
-                        fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = fileTemp.FullName, FileDate = fund });
+                        fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = fileTemp.FullName, FileDate = fileDate });
                     }
                 }
                 else                
@@ -429,7 +429,7 @@ namespace O.Menu.Manage.ValuationImport
                     foreach (FileInfo file in fullNames)
                     {
                         fileName = file.Name.Remove(file.Name.LastIndexOf("."));
-                        fundCode = fileName.Split('_')[0].Substring(l);//资产代码
+                        fundCode = fileName.Split('_')[0].Substring(prefixLength);//资产代码
                         fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = file.FullName });
                     }
                 }
@@ -511,7 +511,7 @@ namespace O.Menu.Manage.ValuationImport
             /// </summary>
             private void JudgePageValue()
             {
-                if (this._present.LocalData.Count == 0)
+                if (this._presenter.LocalData.Count == 0)
                 {
                     this.btnTop.Enabled = false;
                     this.btnUp.Enabled = false;
