@@ -378,6 +378,7 @@ namespace O.Menu.Manage.ValuationImport
                 {
                     foreach (FileInfo fileTemp in excelList)
                     {
+                        fileDate = 0;
                         fileName = fileTemp.Name.Remove(fileTemp.Name.LastIndexOf("."));
                         string[] name = fileName.Split('_');
                         int arrayLength = name.Length;
@@ -389,11 +390,11 @@ namespace O.Menu.Manage.ValuationImport
 
                             case 2:
                                 fundCode = name[0].Substring(prefixLength);//资产代码
-                                fileDate = int.Parse(name[1]);//日期
+                                int.TryParse(name[1], out fileDate);//日期
                                 break;
                             case 3:
                                 fundCode = name[0].Substring(prefixLength);//资产代码
-                                fileDate = int.Parse(name[2]);//日期
+                                int.TryParse(name[2], out fileDate);//日期
                                 break;
                         }
                         fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = fileTemp.FullName, FileDate = fileDate });
@@ -403,6 +404,7 @@ namespace O.Menu.Manage.ValuationImport
                 {
                     foreach (FileInfo fileTemp in otherList)
                     {
+                        fileDate = 0;
                         fileName = fileTemp.Name.Remove(fileTemp.Name.LastIndexOf("."));
                         string[] name = fileName.Split('_');
                         int arrayLength = name.Length;
@@ -414,11 +416,11 @@ namespace O.Menu.Manage.ValuationImport
 
                             case 2:
                                 fundCode = name[0].Substring(prefixLength);//资产代码
-                                fileDate = int.Parse(name[1]);//日期
+                                int.TryParse(name[1], out fileDate);//日期
                                 break;
                             case 3:
                                 fundCode = name[0].Substring(prefixLength);//资产代码
-                                fileDate = int.Parse(name[2]);//日期
+                                int.TryParse(name[2], out fileDate);//日期
                                 break;
                         }
                         fullPaths.Add(new FileNameInfo { FundCode = fundCode, FilePath = fileTemp.FullName, FileDate = fileDate });

@@ -80,6 +80,7 @@ namespace O.Menu.Manage.ValuationImport
             _dataStartRow = dataStartRow;
             if (dataStartRow == 0)
             {
+                confirmList.Add(new ImportConfirmResultEntity { FilePath = singleFile.FilePath, ErrorNo = -1, ErrorInfo = "没有配置模板明细" });
                 return;
             }
 
@@ -172,6 +173,7 @@ namespace O.Menu.Manage.ValuationImport
             excelFilePath = excelFilePath.Insert(excelFilePath.LastIndexOf('.'), CNS_NPOI);
             File.Move(oldPath, excelFilePath);
             Application appl = new ApplicationClass();
+            Workbooks books = appl.Workbooks;
             Workbook wk = null;
 
             try
@@ -179,7 +181,7 @@ namespace O.Menu.Manage.ValuationImport
                 appl.DisplayAlerts = false;                                                            // 不显示 要求确定等 类型对话框  
 
                 //打开工作簿  
-                wk = appl.Workbooks.Open(excelFilePath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                wk = books.Open(excelFilePath, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                 if (File.Exists(oldPath)) File.Delete(oldPath);
                 //另存文件，注意将原文件覆盖。  
                 wk.SaveAs(oldPath, XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -198,7 +200,8 @@ namespace O.Menu.Manage.ValuationImport
                 }
                 if (File.Exists(excelFilePath) && !File.Exists(oldPath))
                     File.Move(excelFilePath, oldPath);//另存失败时还原源文件
-                appl.Workbooks.Close();
+                books.Close();
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(books);
                 appl.Quit();                                                                             //关闭服务 
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(appl);
                 appl = null;
@@ -342,6 +345,7 @@ namespace O.Menu.Manage.ValuationImport
         {
             List<ImportEntity> datas = new List<ImportEntity>();
             double value = 0;
+            _valueType = '\0';
             for (int i = 0; i != dt.Rows.Count; i++)
             {
                 ImportEntity data = new ImportEntity();
@@ -486,6 +490,7 @@ namespace O.Menu.Manage.ValuationImport
             string valueRow = "";
             string strPath = fileInfo.FilePath + ",";
             valueRowColumn.Clear();
+            _fundEntityList.Clear();
             while (i != dt.Rows.Count)
             {
                 int j = i;

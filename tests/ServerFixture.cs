@@ -62,13 +62,18 @@ namespace O.Menu.Manage.ValuationImport.Tests
             return id;
         }
 
+        /// <summary>
+        /// 把产品绑定到模板，替换它原有的绑定
+        /// </summary>
         public void Bind(int fundId, int templateId)
         {
-            new SetTemplateService().AddTemplateFundService(101, new TemplateFundRelation { CompanyId = 101, FundId = fundId, TemplateIdList = new List<int> { templateId } });
+            SetTemplateService service = new SetTemplateService();
+            service.DeleteTemplateFundService(101, service.ConvertToFundmodel(service.SelectTemplateFundService(101).SingleOrDefault(x => x.FundId == fundId)));
+            service.AddTemplateFundService(101, new TemplateFundRelation { CompanyId = 101, FundId = fundId, TemplateIdList = new List<int> { templateId } });
         }
 
         /// <summary>
-        /// 写一个估值表：标题行、表头行，第 3 行起为证券行（badRow 行的估值增值不是数字），然后是实收资本、资产净值行，最后是一个没有单元格的行；
+        /// 写一个估值表：标题行、表头行，第 3 行起为证券行（badRow 行的估值增值不是数字，badRow 不小于 rows 时实收资本、资产净值行的也不是），然后是实收资本、资产净值行，最后是一个没有单元格的行；
         /// 默认为 xls 格式，可传入 xlsx 工作簿
         /// </summary>
         public string WriteExcel(string name, int rows, int badRow = -1, IWorkbook workbook = null)
@@ -99,6 +104,11 @@ namespace O.Menu.Manage.ValuationImport.Tests
             IRow net = sheet.CreateRow(3 + rows);
             net.CreateCell(0).SetCellValue("资产净值");
             net.CreateCell(5).SetCellValue(1050000.5);
+            if (badRow >= rows)
+            {
+                shares.CreateCell(6).SetCellValue("abc");
+                net.CreateCell(6).SetCellValue("abc");
+            }
             sheet.CreateRow(4 + rows);
             string path = Path.Combine(this.Folder, name);
             using (FileStream stream = File.Create(path))

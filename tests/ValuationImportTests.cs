@@ -71,6 +71,16 @@ namespace O.Menu.Manage.ValuationImport.Tests
             return this._presenter.LocalData;
         }
 
+        private string[] SavedFundValues(int date)
+        {
+            LSDatabase saved;
+            using (FileStream stream = File.OpenRead(this._server.DataFile))
+            {
+                saved = (LSDatabase)new XmlSerializer(typeof(LSDatabase)).Deserialize(stream);
+            }
+            return saved.ValuationFunds.Where(x => x.LiquidateDate == date).Select(x => x.FaType + ":" + x.FaValue).ToArray();
+        }
+
         [Fact]
         public void ExcelImport_ReadsEachFieldFromItsTemplateColumn_AndMovesTheFile()
         {
@@ -88,13 +98,7 @@ namespace O.Menu.Manage.ValuationImport.Tests
             Assert.Equal(new object[] { "华夏成长一号", "股票0", 1000d, 10.5, 9000d, 10500d, 500d },
                 new object[] { first.FundName, first.SubjectName, first.StockAmount, first.ValuationPrice, first.ValuationCost, first.ValuationAsset, first.ValuationAssetAdd });
             Assert.Equal(4, rows.Count);
-
-            LSDatabase saved;
-            using (FileStream stream = File.OpenRead(this._server.DataFile))
-            {
-                saved = (LSDatabase)new XmlSerializer(typeof(LSDatabase)).Deserialize(stream);
-            }
-            Assert.Equal(new[] { "1:1000000", "2:1050000.5" }, saved.ValuationFunds.Where(x => x.LiquidateDate == 20260105).Select(x => x.FaType + ":" + x.FaValue).ToArray());
+            Assert.Equal(new[] { "1:1000000", "2:1050000.5" }, this.SavedFundValues(20260105));
         }
 
         [Fact]
@@ -103,6 +107,8 @@ namespace O.Menu.Manage.ValuationImport.Tests
             this._server.Bind(2, this._server.AddTemplate("坏行模板", 3));
             string unbound = this._server.WriteExcel("gz000005_20260106.xls", 1);
             string noDate = this._server.WriteExcel("gz000002.xls", 1);
+            //只有产品数值行、且这些行都有坏数：整个文件导入失败，它的产品数值不带到下一个文件
+            string fundsOnly = this._server.WriteExcel("gz000002_20260111.xls", 0, 0);
             string badRow = this._server.WriteExcel("gz000002_20260106.xls", 3, 1);
             string xlsx = this._server.WriteExcel("gz000002_20260109.xls", 1, -1, new XSSFWorkbook());
             //加了密码的 xlsx：OLE2 文件中只有加密信息和加密后的内容
@@ -118,15 +124,18 @@ namespace O.Menu.Manage.ValuationImport.Tests
             List<ImportConfirmResultEntity> result = this.Import(
                 new FileNameInfo { FundCode = "000005", FileDate = 20260106, FilePath = unbound },
                 new FileNameInfo { FundCode = "000002", FilePath = noDate },
+                new FileNameInfo { FundCode = "000002", FileDate = 20260111, FilePath = fundsOnly },
                 new FileNameInfo { FundCode = "000002", FileDate = 20260106, FilePath = badRow },
                 new FileNameInfo { FundCode = "000002", FileDate = 20260109, FilePath = xlsx },
                 new FileNameInfo { FundCode = "000002", FileDate = 20260110, FilePath = locked });
 
             Assert.Equal("没有配置基金模板", result[0].ErrorInfo);
             Assert.Equal("找不到该基金，请检查基金列表是否有此基金代码！", result[1].ErrorInfo);
-            Assert.Equal(0, result[2].ErrorNo);
+            Assert.Equal("导入数据有误", result[2].ErrorInfo);
             Assert.Equal(0, result[3].ErrorNo);
-            Assert.Contains("Encrypted", result[4].ErrorInfo);
+            Assert.Equal(0, result[4].ErrorNo);
+            Assert.Contains("Encrypted", result[5].ErrorInfo);
+            Assert.Equal(new[] { "1:1000000", "2:1050000.5" }, this.SavedFundValues(20260106));
             Assert.True(File.Exists(locked));
 
             //没有 Excel 无法转换时，源文件保持原样
@@ -136,6 +145,10 @@ namespace O.Menu.Manage.ValuationImport.Tests
 
             Assert.Equal(new[] { "110201600000", "110201600002", "实收资本", "资产净值" }, this.Query(1, 20260106, "2").Select(x => x.SubjectNo).ToArray());
             Assert.Contains("数据存在问题", File.ReadAllText(Path.Combine(this._server.Folder, "import.log")));
+
+            //绑定的模板还没有配置明细
+            this._server.Bind(2, new TemplateConfigService().AddTemplateService("空模板"));
+            Assert.Equal("没有配置模板明细", this.Import(new FileNameInfo { FundCode = "000002", FileDate = 20260112, FilePath = noDate }).Single().ErrorInfo);
         }
 
         [Fact]
@@ -155,15 +168,20 @@ namespace O.Menu.Manage.ValuationImport.Tests
         {
             string[] fields = { "LIQUIDATEDATE", "FASUBJECTNO", "FASUBJECTNAME", "STOCKAMOUNT", "FACOST", "FAPRICE", "FAASSET", "INVESTTYPE", "MARKETNOSRC",
                 "TURNOVERTYPE", "REPORTCODE", "CURRENCYNO", "EXCHANGE", "FAASSETADD", "FICATIONCOST", "FAVALUE", "CAPITALPROFIT" };
+            string shares = this.WriteDbf("hq000004_shares.dbf", fields, "20260111", "3304", "实收资本", "0", "0", "0", "5000", "1", "1", "1", "", "BB01", "1", "0", "0", "0", "0");
             string good = this.WriteDbf("hq000004.dbf", fields, "20260108", "3102", "股票投资", "200", "1800", "9.5", "1900", "1", "1", "1", "600000", "BB01", "1", "100", "1800", "9.5", "1900");
             string bad = this.WriteDbf("hq000005.dbf", new[] { "FASUBJECTNO" }, "3102");
 
             List<ImportConfirmResultEntity> result = this.Import(
+                new FileNameInfo { FundCode = "000004", FilePath = shares },
                 new FileNameInfo { FundCode = "000004", FilePath = good },
                 new FileNameInfo { FundCode = "000005", FilePath = bad });
 
-            Assert.Equal(0, result[0].ErrorNo);
-            Assert.Equal("导入文件格式错误，请核对导入文件", result[1].ErrorInfo);
+            Assert.Equal(0, result[1].ErrorNo);
+            Assert.Equal("导入文件格式错误，请核对导入文件", result[2].ErrorInfo);
+            //没有实收资本等科目的文件，产品数值不沿用上一个文件的类型
+            Assert.Equal(new[] { "1:5000" }, this.SavedFundValues(20260111));
+            Assert.Equal(new[] { "\0:0" }, this.SavedFundValues(20260108));
             QueryDetailEntity row = this.Query(1, 20260108, "4").Single();
             Assert.Equal(new object[] { "3102", "600000", 200d, 1800d, 9.5, 1900d, 100d },
                 new object[] { row.SubjectNo, row.ReportCode, row.StockAmount, row.ValuationCost, row.ValuationPrice, row.ValuationAsset, row.ValuationAssetAdd });
@@ -229,6 +247,17 @@ namespace O.Menu.Manage.ValuationImport.Tests
                 ServerFixture.Find<Button>(view, "btnStart").PerformClick();
                 ServerFixture.Find<OMemoEdit>(view, "memDirectory").EditValue = folder + "\\gz_.xls";
                 view.OnPluginClosing(EventArgs.Empty);
+
+                //文件名中没有日期或日期不是数字：日期为 0，不沿用前一个文件的日期
+                Directory.CreateDirectory(Path.Combine(this._server.Folder, "wild"));
+                foreach (string name in new[] { "gz000001_20260105.xls", "gz000002_20260105.xls", "gz000001.xls", "gz000002.xls", "gz000003_abc.xls" })
+                {
+                    File.WriteAllText(Path.Combine(this._server.Folder, "wild", name), "");
+                }
+                MethodInfo wildCard = typeof(ValuationImportView).GetMethod("GetFilePathByWildCard", BindingFlags.NonPublic | BindingFlags.Instance);
+                List<FileNameInfo> found = (List<FileNameInfo>)wildCard.Invoke(view, new object[] { folder + "\\wild\\gz_.xls" });
+                Assert.Equal(new[] { "gz000001.xls:0", "gz000001_20260105.xls:20260105", "gz000002.xls:0", "gz000002_20260105.xls:20260105", "gz000003_abc.xls:0" },
+                    found.Select(x => Path.GetFileName(x.FilePath) + ":" + x.FileDate).OrderBy(x => x, StringComparer.Ordinal).ToArray());
             }
             Assert.Contains("none\\gz_.xls文件的路径不存在", messages.Single());
             Assert.Contains("gz_.txt文件的类型不是Excel格式文件", messages.Single());
