@@ -15,6 +15,8 @@ namespace O.Menu.Manage.ValuationImport
     {
         private static CompanyCache _instance = null;
 
+        private static readonly object _instanceLock = new object();
+
         private CommonService _service;
 
         private IAppSession _appSession;
@@ -29,9 +31,12 @@ namespace O.Menu.Manage.ValuationImport
         {
             get
             {
-                if (_instance == null)
+                lock (_instanceLock)
                 {
-                    _instance = new CompanyCache();
+                    if (_instance == null)
+                    {
+                        _instance = new CompanyCache();
+                    }
                 }
                 return _instance;
             }
@@ -132,6 +137,8 @@ namespace O.Menu.Manage.ValuationImport
     {
         private static TemplateCache _instance = null;
 
+        private static readonly object _instanceLock = new object();
+
         private TemplateConfigService _service;
 
         //列模板dict
@@ -144,9 +151,12 @@ namespace O.Menu.Manage.ValuationImport
         {
             get
             {
-                if (_instance == null)
+                lock (_instanceLock)
                 {
-                    _instance = new TemplateCache();
+                    if (_instance == null)
+                    {
+                        _instance = new TemplateCache();
+                    }
                 }
                 return _instance;
             }
@@ -174,26 +184,26 @@ namespace O.Menu.Manage.ValuationImport
                 {
                     Refresh();
                 }
-            }
 
-            ColumnTemplate model = null;
-            try
-            {
-                if (_templateDict.TryGetValue(templateId, out model))
+                ColumnTemplate model = null;
+                try
                 {
-                    return model;
+                    if (_templateDict.TryGetValue(templateId, out model))
+                    {
+                        return model;
+                    }
+                    else
+                    {
+                        throw new OException(
+                            string.Format("ID为[{0}]的列模板不存在", templateId),
+                            string.Format("ID为[{0}]的列模板不存在", templateId),
+                            true);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    throw new OException(
-                        string.Format("ID为[{0}]的列模板不存在", templateId),
-                        string.Format("ID为[{0}]的列模板不存在", templateId),
-                        true);
+                    throw ex;
                 }
-            }
-            catch (Exception ex)
-            {
-                throw ex;
             }
 
         }
@@ -212,9 +222,9 @@ namespace O.Menu.Manage.ValuationImport
                     {
                         Refresh();
                     }
-                }
 
-                return _templateDict.Values.ToList();
+                    return _templateDict.Values.ToList();
+                }
             }
             catch (Exception ex)
             {
@@ -370,6 +380,10 @@ namespace O.Menu.Manage.ValuationImport
             {
                 return false;
             }
+            if (str.IndexOf('.') != str.LastIndexOf('.'))
+            {
+                return false;
+            }
             char[] c = str.ToCharArray();
             foreach (char item in c)
             {
@@ -488,7 +502,7 @@ namespace O.Menu.Manage.ValuationImport
             }
             //去除千分位
             string decimalStr = str.Replace(",", "");
-            return Convert.ToDecimal(str);
+            return Convert.ToDecimal(decimalStr);
         }
 
 

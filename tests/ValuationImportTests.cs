@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using NPOI.POIFS.FileSystem;
@@ -219,6 +221,24 @@ namespace O.Menu.Manage.ValuationImport.Tests
             string path = Path.Combine(this._server.Folder, name);
             File.WriteAllBytes(path, bytes.ToArray());
             return path;
+        }
+
+        [Fact]
+        public void ConvertHelper_GivesTheDefaultForMalformedNumbers_AndDropsThousandsSeparators()
+        {
+            Assert.Equal(5m, ConvertHelper.ToDecimal("1.2.3", 5m));
+
+            //千分位去掉后再转换，与当前区域的千分位符号无关
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-CH");
+            try
+            {
+                Assert.Equal(1234.5m, ConvertHelper.ToDecimal("1,234.5", 0m));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
